@@ -1,6 +1,3 @@
-using Assets.Scripts.Model;
-using com.norriria.gameworks;
-using DG.Tweening;
 using Model;
 using System.Collections.Generic;
 using UnityEngine;
@@ -474,7 +471,7 @@ public class ButtonTapManager : MonoBehaviour
             monsterData.Wis = 999;
             monsterData.Eva = 999;
             monsterData.ActiveSkillList.Add(CSVLoader.Instance.GetSkillMasters()[0]);
-            monsterData.WazaList.Add(new WazaData(WazaManager.Instance.WazaMasters[0]));
+            monsterData.WazaList.Add(new WazaData(CSVLoader.Instance.GetWazaMasters()[0]));
             SavableSingleton<SaveData>.Instance.myMonsterList.Add(monsterData);
         }
     }

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
-using Ikusei;
 using Model;
-using Savable;
 
 /// <summary>
 /// Global holder of the assistant's dialogue lines; the single instance is created eagerly when the

@@ -1,7 +1,5 @@
 using UnityEngine;
-using Ikusei;
 using Model;
-using Savable;
 
 /// <summary>
 /// Lazily created singleton that maps the saved Condition to training multipliers and moves it up

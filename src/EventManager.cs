@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Ikusei;
-using Savable;
 
 /// <summary>
 /// Plays the scripted event rows for the saved EventID in order, applying stat grants and starting
@@ -336,7 +334,7 @@ public class EventManager : MonoBehaviour
         }
         else
         {
-            var wazaMaster = WazaManager.Instance.WazaMasters[id];
+            var wazaMaster = CSVLoader.Instance.GetWazaMasters()[id];
             var changeFlag = true;
 
             // A move already known is not added again.

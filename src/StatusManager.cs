@@ -1,5 +1,4 @@
 using Model;
-using SimpleFileBrowser;
 using UnityEngine;
 using UnityEngine.UI;
 

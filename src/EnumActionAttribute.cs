@@ -1,0 +1,15 @@
+using System;
+
+/// <summary>
+/// intを受け取るボタンのハンドラに、ボタンが渡すenumの型を付ける
+/// </summary>
+[AttributeUsage(AttributeTargets.Method)]
+public class EnumActionAttribute : Attribute
+{
+    public Type enumType;
+
+    public EnumActionAttribute(Type enumType)
+    {
+        this.enumType = enumType;
+    }
+}

@@ -1,0 +1,31 @@
+namespace Model
+{
+    /// <summary>
+    /// 大会1つのデータ
+    /// </summary>
+    public struct TournamentStruct
+    {
+        public int tournamentNumber;
+        public string tournamentName;
+        public int entryFee;
+        public int prize;
+        public string description;
+        public TournamentRank rank;
+        public string imagePass;
+        public int exp;
+        public int rankImage;
+
+        public TournamentStruct(int tournamentNumber, string tournamentName, int entryFee, int prize, string description, TournamentRank rank, string imagePass, int exp, int rankImage)
+        {
+            this.tournamentNumber = tournamentNumber;
+            this.tournamentName = tournamentName;
+            this.entryFee = entryFee;
+            this.prize = prize;
+            this.description = description;
+            this.rank = rank;
+            this.imagePass = imagePass;
+            this.exp = exp;
+            this.rankImage = rankImage;
+        }
+    }
+}

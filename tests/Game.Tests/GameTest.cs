@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts with no objects, a new save in a data folder of its own run, a fixed random
+/// seed, and the example's scenes and prefabs registered.
+/// </summary>
+public abstract class GameTest
+{
+    static GameTest()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid()));
+        Environment.SetEnvironmentVariable("GAME_SERVER_DIR", Path.Combine(Path.GetTempPath(), "game-server-" + Guid.NewGuid()));
+        Scenes.Register();
+    }
+
+    protected GameTest()
+    {
+        Host.Reset();
+        SavableSingleton<SaveData>.Instance.Reset();
+        UnityEngine.Random.InitState(1);
+    }
+
+    protected static SaveData Save => SavableSingleton<SaveData>.Instance;
+
+    protected static void Load(string scene)
+    {
+        Host.Load(scene);
+        Host.Frame();
+    }
+
+    /// <summary>Taps the newest window until none is left or the limit is reached.</summary>
+    protected static void TapWindows(int limit = 50)
+    {
+        for (int i = 0; i < limit && GameObject.Find("Window(Clone)") != null; i++)
+        {
+            Host.Tap("Window");
+        }
+    }
+
+    protected static string Shown => Host.Screen();
+
+    protected static void NoErrors()
+    {
+        Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors.Select(e => e.ToString())));
+    }
+}
