@@ -103,8 +103,8 @@ namespace Model
 
         /// <summary>
         /// Copies the stat values, but the move and skill lists are the same list objects, so
-        /// adding or removing a move on the clone also changes the original. TmpHp, MonsterName,
-        /// StatusIndex, DeathCnt, HpRatio, AtackCnt and Image are not copied and start at defaults.
+        /// adding or removing a move on the clone also changes the original. TmpHp, StatusIndex,
+        /// DeathCnt, HpRatio, AtackCnt and Image are not copied and start at defaults.
         /// </summary>
         public MonsterData Clone()
         {
@@ -112,6 +112,7 @@ namespace Model
             {
                 MonsterNumber = this.monsterNumber,
                 pass = this.pass,
+                MonsterName = this.monsterName,
                 Name = this.name,
                 Hp = this.hp,
                 Atk = this.atk,
