@@ -19,7 +19,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
             {
                 continue;
@@ -37,7 +37,8 @@ public static class Program
                     error = Host.Tap(arg);
                     break;
                 case "type":
-                    error = Host.TypeInto(arg, words.Length > 2 ? words[2] : string.Empty);
+                    string[] field = arg.Split(' ', 2);
+                    error = Host.TypeInto(field[0], field.Length > 1 ? field[1] : string.Empty);
                     break;
                 case "wait":
                     Host.Run(Seconds(arg));

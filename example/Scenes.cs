@@ -11,7 +11,10 @@ public static partial class Scenes
     public static void Register()
     {
         Host.RegisterPrefab("Prefabs/Window", Window);
+        Host.RegisterPrefab("Prefabs/TournamentButton", TournamentButton);
+        Host.RegisterPrefab("Prefabs/Heart", () => Image("Heart", null, "Emotion/heart").gameObject);
         Host.RegisterScene("Title", Title);
+        Host.RegisterScene("Ikusei", Ikusei);
     }
 
     /// <summary>
@@ -58,6 +61,9 @@ public static partial class Scenes
 
     static void Title()
     {
-        Common();
+        GameObject canvas = Common();
+        TestManager test = Add<TestManager>("TestManager", canvas);
+        Button("NewData", canvas, "新建对战数据", test, "PressNewButton");
+        Button("PushData", canvas, "上传对战数据", test, "PressPushButton");
     }
 }

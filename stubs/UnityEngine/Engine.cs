@@ -210,6 +210,10 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object
         {
+            if (path == null)
+            {
+                return null;
+            }
             Type type = typeof(T);
             GameObject prefab = Host.Prefab(path);
             if (prefab != null && type.IsAssignableFrom(typeof(GameObject)))

@@ -202,10 +202,14 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Taps the button of the active object of that name, the newest one, if it can be pressed.</summary>
+        /// <summary>
+        /// Taps the button of the shown object of that name, or else the shown button whose label
+        /// reads so; the newest one, if it can be pressed.
+        /// </summary>
         public static string Tap(string name)
         {
-            Button button = FindObjects(name).Select(g => g.GetComponent<Button>()).LastOrDefault(b => b != null);
+            Button button = FindObjects(name).Select(g => g.GetComponent<Button>()).LastOrDefault(b => b != null)
+                ?? FindComponents(typeof(Button)).Cast<Button>().LastOrDefault(b => b.GetComponentInChildren<Text>()?.text == name);
             if (button == null)
             {
                 return "no button '" + name + "' is shown";
@@ -281,7 +285,8 @@ namespace UnityEngine
                         now[c] = text;
                         if (!shownTexts.TryGetValue(c, out string before) || before != text)
                         {
-                            sb.Append(go.name).Append(": ").Append(text.Replace("\n", "\n    ")).Append('\n');
+                            string name = IsLabel(go) ? "[" + go.transform.parent.gameObject.name + "]" : go.name;
+                            sb.Append(name).Append(": ").Append(text.Replace("\n", "\n    ")).Append('\n');
                         }
                     }
                 }
@@ -290,9 +295,16 @@ namespace UnityEngine
             return sb.ToString();
         }
 
+        /// <summary>A button's label: a text alone on an object of its own under the button.</summary>
+        private static bool IsLabel(GameObject go)
+        {
+            return go.components.Count == 2 && go.transform.childCount == 0 && go.GetComponent<Text>() != null
+                && go.transform.parent?.gameObject.GetComponent<Button>() != null;
+        }
+
         private static void Print(GameObject go, int depth, StringBuilder sb)
         {
-            if (!go.activeInHierarchy)
+            if (!go.activeInHierarchy || IsLabel(go))
             {
                 return;
             }
@@ -308,7 +320,8 @@ namespace UnityEngine
                         parts.Add("\"" + t.text.Replace("\n", "\\n") + "\"");
                         break;
                     case Button b:
-                        parts.Add(b.interactable ? "[button]" : "[button, off]");
+                        string label = go.transform.children.Select(t => t.gameObject).Where(IsLabel).Select(g => " \"" + g.GetComponent<Text>().text + "\"").FirstOrDefault();
+                        parts.Add((b.interactable ? "[button" : "[button, off") + label + "]");
                         break;
                     case InputField f:
                         parts.Add("[input \"" + f.text + "\"]");

@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 育成中の魔物の技の一覧。選んだ技を忘れさせる
+/// </summary>
+public class WazaListManager : MonoBehaviour
+{
+    public static WazaListManager Instance { get; private set; }
+
+    [SerializeField]
+    private GameObject panel;
+    [SerializeField]
+    private Button[] wazaButtons;
+    [SerializeField]
+    private GameObject detail;
+    [SerializeField]
+    private Text descriptionText;
+
+    private int selectNo;
+
+    private List<WazaData> WazaList
+    {
+        get
+        {
+            return SavableSingleton<SaveData>.Instance.successData.MonsterData.WazaList;
+        }
+    }
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public void WazaListDisp()
+    {
+        for (int i = 0; i < wazaButtons.Length; i++)
+        {
+            wazaButtons[i].gameObject.SetActive(i < WazaList.Count);
+            if (i < WazaList.Count)
+            {
+                wazaButtons[i].GetComponentInChildren<Text>().text = WazaList[i].WazaName;
+            }
+        }
+        detail.SetActive(false);
+        panel.SetActive(true);
+    }
+
+    public void WazaSelect(int no)
+    {
+        selectNo = no;
+        WazaData waza = WazaList[no];
+        descriptionText.text = waza.WazaName + (waza.MagicFlug ? " 魔法" : " 物理") + "\n威力" + waza.Power + " 命中率" + waza.Acc;
+        detail.SetActive(true);
+    }
+
+    public void WazaDestroy()
+    {
+        WazaData waza = WazaList[selectNo];
+        WazaList.RemoveAt(selectNo);
+        SavableSingleton<SaveData>.Instance.Save();
+        WazaListDisp();
+        WindowControl.Instance.ShowWindow(null, SavableSingleton<SaveData>.Instance.successData.MonsterData.Name + "忘记了" + waza.WazaName + "。");
+    }
+
+    public void WazaListClose()
+    {
+        panel.SetActive(false);
+    }
+}
