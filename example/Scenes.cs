@@ -12,6 +12,11 @@ public static partial class Scenes
     {
         Host.RegisterPrefab("Prefabs/Window", Window);
         Host.RegisterScene("Title", Title);
+        Host.RegisterPrefab("Prefabs/Monster", Monster);
+        Host.RegisterPrefab("Prefabs/Effects/AtackEffect", AtackEffect);
+        Host.RegisterPrefab("Prefabs/DamageText", DamageText);
+        Host.RegisterPrefab("Prefabs/CutInPanel", CutInPanel);
+        Host.RegisterScene("Battle", Battle);
     }
 
     /// <summary>

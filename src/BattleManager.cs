@@ -54,7 +54,7 @@ public class BattleManager : MonoBehaviour
 
     int turnCnt = 0;
 
-    int inst = 0;
+    static int inst = 0;                //バトル終了の回数（シーンをまたいで数える）
 
     LoadCanvas lc;
     Fade fade;
@@ -106,7 +106,7 @@ public class BattleManager : MonoBehaviour
         }
         else
         {
-            TurnCutIn("BattlStart", () =>
+            TurnCutIn("BattleStart", () =>
             {
                 //大会開始演出
                 if (SavableSingleton<SaveData>.Instance.successData.IsTournament)
