@@ -15,6 +15,11 @@ public static partial class Scenes
         Host.RegisterPrefab("Prefabs/Heart", () => Image("Heart", null, "Emotion/heart").gameObject);
         Host.RegisterScene("Title", Title);
         Host.RegisterScene("Ikusei", Ikusei);
+        Host.RegisterPrefab("Prefabs/Monster", Monster);
+        Host.RegisterPrefab("Prefabs/Effects/AtackEffect", AtackEffect);
+        Host.RegisterPrefab("Prefabs/DamageText", DamageText);
+        Host.RegisterPrefab("Prefabs/CutInPanel", CutInPanel);
+        Host.RegisterScene("Battle", Battle);
     }
 
     /// <summary>
