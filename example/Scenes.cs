@@ -12,6 +12,7 @@ public static partial class Scenes
     {
         Host.RegisterPrefab("Prefabs/Window", Window);
         Host.RegisterScene("Title", Title);
+        Host.RegisterScene("Tamago", Tamago);
     }
 
     /// <summary>
