@@ -20,6 +20,7 @@ public static partial class Scenes
         Host.RegisterPrefab("Prefabs/DamageText", DamageText);
         Host.RegisterPrefab("Prefabs/CutInPanel", CutInPanel);
         Host.RegisterScene("Battle", Battle);
+        Host.RegisterScene("Tamago", Tamago);
     }
 
     /// <summary>
