@@ -295,11 +295,11 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        /// <summary>A button's label: a text alone on an object of its own under the button.</summary>
+        /// <summary>A button's label: the button's only child, holding a text alone.</summary>
         private static bool IsLabel(GameObject go)
         {
             return go.components.Count == 2 && go.transform.childCount == 0 && go.GetComponent<Text>() != null
-                && go.transform.parent?.gameObject.GetComponent<Button>() != null;
+                && go.transform.parent?.childCount == 1 && go.transform.parent.gameObject.GetComponent<Button>() != null;
         }
 
         private static void Print(GameObject go, int depth, StringBuilder sb)
