@@ -28,6 +28,32 @@ public abstract class GameTest
 
     protected static SaveData Save => SavableSingleton<SaveData>.Instance;
 
+    /// <summary>Makes the monster of that table row the one being raised, as a hatch does.</summary>
+    protected static Model.MonsterData Raise(int row, string name = "小火")
+    {
+        Save.successData.MonsterData = new Model.MonsterData(row) { Name = name };
+        Save.isTraining = true;
+        CSVLoader.Instance.MonsterCorData = null;
+        Save.Save();
+        return Save.successData.MonsterData;
+    }
+
+    /// <summary>A seed whose first draw of Random.Range(0, max) is value.</summary>
+    protected static void SeedFor(int value, int max)
+    {
+        int seed = 0;
+        while (new System.Random(seed).Next(0, max) != value)
+        {
+            seed++;
+        }
+        UnityEngine.Random.InitState(seed);
+    }
+
+    protected static bool Pressable(string name)
+    {
+        return GameObject.Find(name).GetComponent<UnityEngine.UI.Button>().interactable;
+    }
+
     protected static void Load(string scene)
     {
         Host.Load(scene);
