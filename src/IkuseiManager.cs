@@ -16,6 +16,9 @@ public class IkuseiManager : MonoBehaviour
 
     private void Start()
     {
+        //魔物ボックスは閉じた状態から始まる（静的なフラグは前の育成から残っている）
+        MonsterBoxManager.end = false;
+        MonsterBoxManager.isMymonsterDisp = false;
         var save = SavableSingleton<SaveData>.Instance;
         //前の育成で残した課金アイテムを引き継ぐ
         save.successData.HaveItemIDList.AddRange(save.haveKakinItemList);

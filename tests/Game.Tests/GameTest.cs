@@ -7,20 +7,20 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts with no objects, a new save in a data folder of its own run, a fixed random
-/// seed, and the example's scenes and prefabs registered.
+/// Each test starts with no objects, a new save in a data folder of its own run, an empty server,
+/// a fixed random seed, and the example's scenes and prefabs registered.
 /// </summary>
 public abstract class GameTest
 {
     static GameTest()
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid()));
-        Environment.SetEnvironmentVariable("GAME_SERVER_DIR", Path.Combine(Path.GetTempPath(), "game-server-" + Guid.NewGuid()));
         Scenes.Register();
     }
 
     protected GameTest()
     {
+        Environment.SetEnvironmentVariable("GAME_SERVER_DIR", Path.Combine(Path.GetTempPath(), "game-server-" + Guid.NewGuid()));
         Host.Reset();
         SavableSingleton<SaveData>.Instance.Reset();
         UnityEngine.Random.InitState(1);

@@ -124,8 +124,13 @@ public class IkuseiMenuTests : GameTest
         Assert.Equal("Tamago", Host.ActiveScene);
 
         Raise(1);
+        Save.myMonsterList.Add(new MonsterData(3) { Name = "狼" });
         Load("Ikusei");
         Assert.Equal(new[] { "金苹果" }, Save.successData.HaveItemIDList.Select(i => i.ItemName));
+        Host.Tap("MonsterBox");
+        Host.Tap("BoxMonster0");
+        Host.Tap("Delete");
+        Assert.NotNull(GameObject.Find("DeletePanel"));
     }
 
     [Fact]
