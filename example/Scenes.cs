@@ -21,6 +21,8 @@ public static partial class Scenes
         Host.RegisterPrefab("Prefabs/CutInPanel", CutInPanel);
         Host.RegisterScene("Battle", Battle);
         Host.RegisterScene("Tamago", Tamago);
+        Host.RegisterScene("NewAreaSelect", NewAreaSelect);
+        Host.RegisterScene("Event", Event);
     }
 
     /// <summary>
