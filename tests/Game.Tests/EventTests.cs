@@ -6,32 +6,6 @@ using Xunit;
 
 public class EventTests : GameTest
 {
-    /// <summary>Runs frames and taps windows, keeping their pages and speakers, while that scene lasts.</summary>
-    static List<string> Play(string scene)
-    {
-        List<string> pages = new List<string>();
-        for (int i = 0; i < 5000 && Host.ActiveScene == scene; i++)
-        {
-            GameObject window = GameObject.Find("Window(Clone)");
-            if (window == null)
-            {
-                Host.Frame();
-                continue;
-            }
-            string name = window.transform.Find("Name").GetComponent<Text>().text;
-            pages.Add((name == string.Empty ? string.Empty : name + ": ") + window.transform.Find("Message").GetComponent<Text>().text);
-            Host.Tap("Window");
-        }
-        return pages;
-    }
-
-    static MonsterData Raised()
-    {
-        MonsterData mine = new MonsterData(0) { Name = "小白" };
-        Save.successData.MonsterData = mine;
-        return mine;
-    }
-
     [Fact]
     public void TouchingAnAreaNamesItAndNextLoadsTheOutingEvent()
     {
@@ -51,7 +25,7 @@ public class EventTests : GameTest
     [Fact]
     public void OutingPlaysItsRowsFightsAndKeepsTheWinRowsGrants()
     {
-        MonsterData mine = Raised();
+        MonsterData mine = Raise(0, "小白");
         mine.Hp = 5000;
         mine.Atk = 900;
         mine.Speed = 500;
@@ -96,7 +70,7 @@ public class EventTests : GameTest
     [Fact]
     public void ALostBattlePlaysTheLoseRowsWithTheGrantScaledByTheHeroLevel()
     {
-        MonsterData mine = Raised();
+        MonsterData mine = Raise(0, "小白");
         Save.heroData.exp = 2000;
         Save.successData.EventID = 1;
         Save.successData.IsEventBattle = true;

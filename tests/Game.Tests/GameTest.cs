@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -51,7 +53,7 @@ public abstract class GameTest
 
     protected static bool Pressable(string name)
     {
-        return GameObject.Find(name).GetComponent<UnityEngine.UI.Button>().interactable;
+        return GameObject.Find(name).GetComponent<Button>().interactable;
     }
 
     protected static void Load(string scene)
@@ -67,6 +69,25 @@ public abstract class GameTest
         {
             Host.Tap("Window");
         }
+    }
+
+    /// <summary>Runs frames and taps windows, keeping their pages and speakers, while that scene lasts.</summary>
+    protected static List<string> Play(string scene)
+    {
+        List<string> pages = new List<string>();
+        for (int i = 0; i < 5000 && Host.ActiveScene == scene; i++)
+        {
+            GameObject window = GameObject.Find("Window(Clone)");
+            if (window == null)
+            {
+                Host.Frame();
+                continue;
+            }
+            string name = window.transform.Find("Name").GetComponent<Text>().text;
+            pages.Add((name == string.Empty ? string.Empty : name + ": ") + window.transform.Find("Message").GetComponent<Text>().text);
+            Host.Tap("Window");
+        }
+        return pages;
     }
 
     protected static string Shown => Host.Screen();

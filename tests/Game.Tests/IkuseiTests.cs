@@ -203,4 +203,20 @@ public class IkuseiTests : GameTest
         Host.Tap("TitleBack");
         Assert.Equal("Title", Host.ActiveScene);
     }
+
+    [Fact]
+    public void GoingOutSpendsADayAndLoadsTheAreaSelect()
+    {
+        Raise(0);
+        Save.heroData.exp = 1;
+        Load("Ikusei");
+        TapWindows();
+        Host.Tap("GoOut");
+        Host.Tap("No");
+        Assert.True(Pressable("GoOut"));
+        Host.Tap("GoOut");
+        Host.Tap("Yes");
+        Assert.Equal("NewAreaSelect", Host.ActiveScene);
+        Assert.Contains("\"DayOfTheWeek\":1", PlayerPrefs.GetString("SaveData"));
+    }
 }

@@ -134,4 +134,29 @@ public class TournamentTests : GameTest
         Assert.Equal("Battle", Host.ActiveScene);
         NoErrors();
     }
+
+    [Fact]
+    public void AGClassTournamentIsFoughtThroughItsEventAndRewarded()
+    {
+        MonsterData monster = Raise(0);
+        monster.Hp = 5000;
+        monster.Atk = 900;
+        monster.Speed = 500;
+        OpenTournament();
+        Host.Tap("G级别大赛");
+        Host.Tap("Join");
+        Host.Tap("LobbyStart");
+        Assert.Equal((0, 2), (Save.successData.DayOfTheWeek, Save.successData.Week));
+        Assert.Equal("Event", Host.ActiveScene);
+        Assert.Equal(new[] { "G级别大赛的会场到了。", "米娜: 对手很强，加油吧！" }, Play("Event"));
+        Assert.Equal(4, BattleData.Instance.monsterList.Count);
+        Assert.Contains("G级别的大赛开始举办了。", Play("Battle"));
+        Assert.Equal(1, Save.successData.Ranking);
+        Assert.Equal("米娜: 太好了！赢了！\n养育者，干得漂亮！", Play("Event")[0]);
+        Host.Frame();
+        Assert.Equal("Ikusei", Host.ActiveScene);
+        Assert.Equal((500, 0, 101), (Save.successData.Money, Save.successData.ClearRank, Save.heroData.exp - 1));
+        Assert.Contains("恭喜在G级别大赛中获得优胜！", Shown);
+        NoErrors();
+    }
 }
