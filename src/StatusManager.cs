@@ -68,7 +68,7 @@ public class StatusManager//インスタンス生成する必要がないのでM
                 if (1999 < data.Acc + upValue)
                     upValue = 1999 - data.Acc;
                 SavableSingleton<SaveData>.Instance.successData.MonsterData.Acc += upValue;
-                text = data.Name + "的回避率提升了" + upValue + "点。";
+                text = data.Name + "的命中率提升了" + upValue + "点。";
                 break;
 
             case StatusKind.EVA:
@@ -76,7 +76,7 @@ public class StatusManager//インスタンス生成する必要がないのでM
                 if (1999 < data.Eva + upValue)
                     upValue = 1999 - data.Eva;
                 SavableSingleton<SaveData>.Instance.successData.MonsterData.Eva += upValue;
-                text = data.Name + "的命中率提升了" + upValue + "点。";
+                text = data.Name + "的回避率提升了" + upValue + "点。";
                 break;
 
             case StatusKind.体力:

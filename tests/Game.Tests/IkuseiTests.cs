@@ -219,4 +219,18 @@ public class IkuseiTests : GameTest
         Assert.Equal("NewAreaSelect", Host.ActiveScene);
         Assert.Contains("\"DayOfTheWeek\":1", PlayerPrefs.GetString("SaveData"));
     }
+
+    [Fact]
+    public void StatusGainsNameTheirStatAndStopAtTheCap()
+    {
+        MonsterData monster = Raise(0);
+        Save.heroData.exp = 2000;
+        Assert.Equal("小火的命中率提升了6点。", StatusManager.Instance.StatusUp(5, StatusKind.ACC));
+        Assert.Equal("小火的回避率提升了6点。", StatusManager.Instance.StatusUp(5, StatusKind.EVA));
+        Assert.Equal((56, 56), (monster.Acc, monster.Eva));
+        Assert.Equal("小火的HP提升了20点。", StatusManager.Instance.StatusUp(5, StatusKind.HP));
+        monster.Atk = 1995;
+        Assert.Equal("小火的攻击力提升了4点。", StatusManager.Instance.StatusUp(10, StatusKind.ATK));
+        Assert.Equal(1999, monster.Atk);
+    }
 }
