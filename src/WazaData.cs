@@ -1,7 +1,7 @@
 /// <summary>
-/// モンスターが覚えている技
+/// モンスターが覚えている技（技のマスターの値を写して持つ）
 /// </summary>
-public class WazaData
+public class WazaData : WazaMaster
 {
     public WazaData()
     {
@@ -18,20 +18,4 @@ public class WazaData
         MagicFlug = master.MagicFlug;
         FaintRate = master.FaintRate;
     }
-
-    public int WazaNo { get; set; }
-
-    public string WazaName { get; set; }
-
-    public float Power { get; set; }
-
-    public float Acc { get; set; }
-
-    public int Sound { get; set; }
-
-    public string EffectName { get; set; }
-
-    public bool MagicFlug { get; set; }
-
-    public float FaintRate { get; set; }
 }
