@@ -1,51 +1,14 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Model;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-public class BattleTests : GameTest, IDisposable
+public class BattleTests : GameTest
 {
-    public BattleTests()
-    {
-        // The next scenes are other issues' parts: empty ones stand in, Dispose restores the example's.
-        Host.RegisterScene("Ikusei", () => { });
-        Host.RegisterScene("Event", () => { });
-    }
-
-    public void Dispose()
-    {
-        Scenes.Register();
-    }
-
     static MonsterData Monster(string name, int hp = 1000, int atk = 50, int def = 50, int acc = 50, int eva = 50)
     {
         return new MonsterData { MonsterName = name, Pass = "Monster/small_slime", Hp = hp, TmpHp = hp, Atk = atk, Def = def, Wis = 50, Speed = 50, Acc = acc, Eva = eva };
-    }
-
-    /// <summary>Runs frames and taps windows, keeping their pages, until the scene changes or a page holds stopAt.</summary>
-    static List<string> RunBattle(string stopAt = null)
-    {
-        List<string> pages = new List<string>();
-        for (int i = 0; i < 5000 && Host.ActiveScene == "Battle"; i++)
-        {
-            GameObject window = GameObject.Find("Window(Clone)");
-            if (window == null)
-            {
-                Host.Frame();
-                continue;
-            }
-            string page = window.transform.Find("Message").GetComponent<Text>().text;
-            pages.Add(page);
-            if (stopAt != null && page.Contains(stopAt))
-            {
-                break;
-            }
-            Host.Tap("Window");
-        }
-        return pages;
     }
 
     [Fact]
@@ -61,7 +24,7 @@ public class BattleTests : GameTest, IDisposable
         Host.Run(2.1f);
         Assert.Contains("BattleStart", Shown);
 
-        List<string> pages = RunBattle();
+        List<string> pages = Play("Battle");
         Assert.Equal("G级别的大赛开始举办了。", pages[0]);
         Assert.Equal("Ikusei", Host.ActiveScene);
         List<MonsterData> ranking = BattleData.Instance.monsterList;
@@ -89,13 +52,13 @@ public class BattleTests : GameTest, IDisposable
         BattleData.Instance.monsterList = new List<MonsterData> { attacker, Monster("乙") };
         Load("Battle");
 
-        List<string> pages = RunBattle("乙晕厥了。");
+        List<string> pages = Play("Battle", "乙晕厥了。");
         Assert.Contains("FaintMark", Shown);
-        pages = RunBattle("怪兽恢复了理智。");
+        pages = Play("Battle", "怪兽恢复了理智。");
         Assert.DoesNotContain(pages, p => p.StartsWith("乙使用了"));
         Assert.DoesNotContain("FaintMark", Shown);
 
-        pages = RunBattle();
+        pages = Play("Battle");
         Assert.Equal("Event", Host.ActiveScene);
         Assert.DoesNotContain("排名", pages.Last());
         NoErrors();

@@ -71,8 +71,11 @@ public abstract class GameTest
         }
     }
 
-    /// <summary>Runs frames and taps windows, keeping their pages and speakers, while that scene lasts.</summary>
-    protected static List<string> Play(string scene)
+    /// <summary>
+    /// Runs frames and taps windows, keeping their pages and speakers, while that scene lasts or
+    /// until a page holds stopAt.
+    /// </summary>
+    protected static List<string> Play(string scene, string stopAt = null)
     {
         List<string> pages = new List<string>();
         for (int i = 0; i < 5000 && Host.ActiveScene == scene; i++)
@@ -85,6 +88,10 @@ public abstract class GameTest
             }
             string name = window.transform.Find("Name").GetComponent<Text>().text;
             pages.Add((name == string.Empty ? string.Empty : name + ": ") + window.transform.Find("Message").GetComponent<Text>().text);
+            if (stopAt != null && pages[pages.Count - 1].Contains(stopAt))
+            {
+                break;
+            }
             Host.Tap("Window");
         }
         return pages;

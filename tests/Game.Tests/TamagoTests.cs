@@ -94,22 +94,15 @@ public class TamagoTests : GameTest
         Host.TypeInto("NameInputField", "笨蛋小白痴");
         Assert.Contains("[input \"**小**\"]", Shown);
 
-        // Ikusei is another issue's scene: a placeholder takes the load, then the real ones return.
-        Host.RegisterScene("Ikusei", () => Scenes.Common());
-        try
-        {
-            Host.Tap("EndClose");
-            Assert.Equal("Ikusei", Host.ActiveScene);
-            Assert.Equal("**小**", Save.successData.MonsterData.Name);
-            Assert.Equal(30, Save.successData.Money);
-            Assert.Contains("\"Name\":\"**小**\"", PlayerPrefs.GetString("SaveData"));
-            Assert.Single(Object.FindObjectsOfType<SoundManager>());
-            NoErrors();
-        }
-        finally
-        {
-            Scenes.Register();
-        }
+        Host.Tap("EndClose");
+        Assert.Equal("Ikusei", Host.ActiveScene);
+        Assert.Equal("**小**", Save.successData.MonsterData.Name);
+        Assert.Equal(30, Save.successData.Money);
+        Assert.Contains("\"Name\":\"**小**\"", PlayerPrefs.GetString("SaveData"));
+        Assert.Single(Object.FindObjectsOfType<SoundManager>());
+        Host.Frame();
+        Assert.Contains("MonsterName: \"**小**\"", Shown);
+        NoErrors();
     }
 
     [Fact]
