@@ -46,8 +46,6 @@ namespace UnityEngine
 
         public static Vector3 one => new Vector3(1, 1, 1);
 
-        public static Vector3 zero => new Vector3(0, 0, 0);
-
         public static Vector3 operator +(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -124,11 +122,6 @@ namespace UnityEngine
         public static int Max(int a, int b)
         {
             return Math.Max(a, b);
-        }
-
-        public static int Clamp(int value, int min, int max)
-        {
-            return Math.Clamp(value, min, max);
         }
     }
 
@@ -307,11 +300,6 @@ namespace UnityEngine
         {
             Values[key] = value;
             Save();
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
         }
 
         public static void DeleteKey(string key)

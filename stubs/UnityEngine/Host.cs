@@ -164,7 +164,7 @@ namespace UnityEngine
             }
             foreach (Coroutine c in coroutines.ToList())
             {
-                if (!c.done && !c.endOfFrame && c.lastStep != FrameCount && c.resumeAt <= Time.now + 1e-6 && (c.waitFor == null || c.waitFor.done))
+                if (!c.done && !c.endOfFrame && c.lastStep != FrameCount && c.resumeAt <= Time.now + 1e-6)
                 {
                     Step(c);
                 }
@@ -575,18 +575,9 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine c in coroutines.Where(c => c.owner == owner))
-            {
-                c.done = true;
-            }
-        }
-
         private static void Step(Coroutine c)
         {
             c.lastStep = FrameCount;
-            c.waitFor = null;
             while (!c.done)
             {
                 IEnumerator top = c.stack.Peek();
@@ -612,9 +603,6 @@ namespace UnityEngine
                     case IEnumerator nested:
                         c.stack.Push(nested);
                         continue;
-                    case Coroutine other:
-                        c.waitFor = other;
-                        return;
                     case WaitForSeconds w:
                         c.resumeAt = Time.now + w.seconds;
                         return;

@@ -153,8 +153,6 @@ namespace UnityEngine
 
         public Transform transform { get; }
 
-        public GameObject gameObject => this;
-
         public bool activeSelf => active;
 
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
@@ -175,11 +173,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return (T)(object)components.FirstOrDefault(c => c is T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(type.IsInstanceOfType);
         }
 
         public T GetComponentInChildren<T>()
@@ -231,8 +224,6 @@ namespace UnityEngine
 
         public Transform transform => gameObject?.transform;
 
-        public string tag => gameObject.tag;
-
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
@@ -279,11 +270,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)Host.Call(this, methodName));
         }
 
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this);
-        }
-
         /// <summary>
         /// Calls the named method of this script after that many seconds of game time.
         /// </summary>
@@ -303,11 +289,6 @@ namespace UnityEngine
         public Transform parent { get; private set; }
 
         public int childCount => children.Count;
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
 
         public void SetParent(Transform p)
         {
@@ -357,7 +338,6 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal MonoBehaviour owner;
         internal double resumeAt;
-        internal Coroutine waitFor;
         internal bool endOfFrame;
         internal bool done;
         internal int lastStep;

@@ -128,13 +128,11 @@ namespace UnityEngine.UI
         private float current;
         private float max = 1f;
 
-        public float minValue;
-
-        /// <summary>Kept between minValue and maxValue, as the engine's slider does.</summary>
+        /// <summary>Kept between 0 and maxValue, as the engine's slider does.</summary>
         public float value
         {
             get { return current; }
-            set { current = System.Math.Clamp(value, minValue, max); }
+            set { current = System.Math.Clamp(value, 0f, max); }
         }
 
         public float maxValue
