@@ -12,10 +12,6 @@ public class MonsterSkillManager
     {
         foreach (SkillMaster skill in monster.PassivSkillList)
         {
-            if (skill.IsActive)
-            {
-                continue;
-            }
             switch (skill.Kind)
             {
                 case StatusKind.HP:
