@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Model;
 using UnityEngine;
 using UnityEngine.UI;
@@ -71,6 +73,22 @@ public class IkuseiUIManager : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+    }
+
+    /// <summary>
+    /// 一覧の行のボタンに名前を出す。名前の数より多い行は隠す
+    /// </summary>
+    public static void ShowRows(Button[] rows, IEnumerable<string> labels)
+    {
+        List<string> list = labels.ToList();
+        for (int i = 0; i < rows.Length; i++)
+        {
+            rows[i].gameObject.SetActive(i < list.Count);
+            if (i < list.Count)
+            {
+                rows[i].GetComponentInChildren<Text>().text = list[i];
+            }
+        }
     }
 
     //プレビューを消す

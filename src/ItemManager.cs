@@ -30,14 +30,7 @@ public class ItemManager : MonoBehaviour
     {
         List<ItemMaster> have = SavableSingleton<SaveData>.Instance.successData.HaveItemIDList;
         kinds = have.GroupBy(item => item.ItemID).Select(group => group.First()).ToList();
-        for (int i = 0; i < itemButtons.Length; i++)
-        {
-            itemButtons[i].gameObject.SetActive(i < kinds.Count);
-            if (i < kinds.Count)
-            {
-                itemButtons[i].GetComponentInChildren<Text>().text = kinds[i].ItemName + " x" + have.Count(item => item.ItemID == kinds[i].ItemID);
-            }
-        }
+        IkuseiUIManager.ShowRows(itemButtons, kinds.Select(kind => kind.ItemName + " x" + have.Count(item => item.ItemID == kind.ItemID)));
         detail.SetActive(false);
     }
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using Model;
 
 /// <summary>
@@ -14,14 +15,7 @@ public class MonsterBoxManager
     {
         var save = SavableSingleton<SaveData>.Instance;
         var view = IkuseiUIManager.Instance.MonsterBoxView;
-        for (int i = 0; i < view.MonsterButtons.Length; i++)
-        {
-            view.MonsterButtons[i].gameObject.SetActive(i < save.myMonsterList.Count);
-            if (i < save.myMonsterList.Count)
-            {
-                view.MonsterButtons[i].GetComponentInChildren<UnityEngine.UI.Text>().text = save.myMonsterList[i].Name;
-            }
-        }
+        IkuseiUIManager.ShowRows(view.MonsterButtons, save.myMonsterList.Select(monster => monster.Name));
         view.AddMonsterBoxButtonText.text = $"{save.myMonsterList.Count}/{save.heroData.boxAmount}";
         view.DebugButton.SetActive(save.successData.IsDebugMode);
         view.MonsterPanelBG.SetActive(false);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -41,14 +42,7 @@ public class ShopManager : MonoBehaviour
         moneyText.text = "持有 " + save.successData.Money + "G  魔光石 x" + save.crystal;
         shopNameText.text = isKakinShop ? "付费商店" : "普通商店";
         items = CSVLoader.Instance.GetItemMaster().FindAll(item => (item.Shop == KakinShop) == isKakinShop);
-        for (int i = 0; i < itemButtons.Length; i++)
-        {
-            itemButtons[i].gameObject.SetActive(i < items.Count);
-            if (i < items.Count)
-            {
-                itemButtons[i].GetComponentInChildren<Text>().text = items[i].ItemName + " " + items[i].Price + (isKakinShop ? "魔光石" : "G");
-            }
-        }
+        IkuseiUIManager.ShowRows(itemButtons, items.Select(item => item.ItemName + " " + item.Price + (isKakinShop ? "魔光石" : "G")));
         detail.SetActive(selectNo >= 0);
         if (selectNo >= 0)
         {

@@ -28,14 +28,7 @@ public class SkillListManager : MonoBehaviour
     {
         var monster = SavableSingleton<SaveData>.Instance.successData.MonsterData;
         skills = monster.ActiveSkillList.Concat(monster.PassivSkillList).ToList();
-        for (int i = 0; i < skillButtons.Length; i++)
-        {
-            skillButtons[i].gameObject.SetActive(i < skills.Count);
-            if (i < skills.Count)
-            {
-                skillButtons[i].GetComponentInChildren<Text>().text = skills[i].SkillName;
-            }
-        }
+        IkuseiUIManager.ShowRows(skillButtons, skills.Select(skill => skill.SkillName));
         descriptionText.text = string.Empty;
         panel.SetActive(true);
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -35,14 +36,7 @@ public class WazaListManager : MonoBehaviour
 
     public void WazaListDisp()
     {
-        for (int i = 0; i < wazaButtons.Length; i++)
-        {
-            wazaButtons[i].gameObject.SetActive(i < WazaList.Count);
-            if (i < WazaList.Count)
-            {
-                wazaButtons[i].GetComponentInChildren<Text>().text = WazaList[i].WazaName;
-            }
-        }
+        IkuseiUIManager.ShowRows(wazaButtons, WazaList.Select(waza => waza.WazaName));
         detail.SetActive(false);
         panel.SetActive(true);
     }
