@@ -6,7 +6,8 @@ public static partial class Scenes
 {
     /// <summary>
     /// The egg scene: the walk's step count, the buy-steps panel, the egg book with its description,
-    /// the hatching panel, the hero with its touch point, and the debug buttons.
+    /// the hatching panel, the hero with its touch point at the middle of the map, the eggs lying on
+    /// the map (the camera that the hero walks through), and the debug buttons.
     /// </summary>
     static void Tamago()
     {
@@ -78,7 +79,22 @@ public static partial class Scenes
         Button("DataReset", debug.gameObject, "重置数据", debug, "PressDataReset");
         Set(debug, "openMapButtonText", Button("OpenMap", debug.gameObject, "开启地图", debug, "PressOpenMap").GetComponentInChildren<Text>());
 
+        Add<Camera>("Main Camera");
         Hero hero = Add<Hero>("Hero");
         hero.touchPoint = Add<TouchPoint>("TouchPoint", hero.gameObject);
+        hero.speed = 1;
+        // Egg1 is 25 steps' walk away (10 steps a second), Egg2 115.
+        Egg("Egg1", 1, 100, new Vector3(3, 0, 0));
+        Egg("Egg2", 2, 300, new Vector3(-12, 0, 0));
+    }
+
+    static void Egg(string name, int number, int gold, Vector3 position)
+    {
+        TamagoObject egg = Add<TamagoObject>(name);
+        egg.tamagoNumber = number;
+        egg.gold = gold;
+        egg.transform.position = position;
+        egg.gameObject.AddComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("TamagoImage/" + number);
+        egg.gameObject.AddComponent<BoxCollider2D>();
     }
 }

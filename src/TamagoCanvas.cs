@@ -19,6 +19,8 @@ public class TamagoCanvas : MonoBehaviour
     {
         s_TamagoCanvas = this;
         isSomeThingPanelOpen = false;
+        //拾ったたまごの金貨は来るたびに0から
+        SavableSingleton<SaveData>.Instance.tamagoData.gotGold = 0;
         monsterTable.Load();
     }
 

@@ -59,15 +59,7 @@ public class TamagoLimitPanel : MonoBehaviour
     {
         // Consolation path: egg 0 and a monster chosen from it are recorded and saved before the
         // dialog opens.
-        SavableSingleton<SaveData>.Instance.tamagoData.nowGotTamago = 0;
-        SavableSingleton<SaveData>.Instance.tamagoData.nowGotMonster = TamagoObject.SelectMosnter(0);
-        SavableSingleton<SaveData>.Instance.successData.MonsterData = new Model.MonsterData(SavableSingleton<SaveData>.Instance.tamagoData.nowGotMonster);
-        SavableSingleton<SaveData>.Instance.successData.MonsterData.Name = TamagoCanvas.s_TamagoCanvas.monsterTable.All[SavableSingleton<SaveData>.Instance.tamagoData.nowGotMonster].MonsterName;
-        SavableSingleton<SaveData>.Instance.isTraining = true;
-        SavableSingleton<SaveData>.Instance.tamagoData.tamagoGotList[0]++;
-        SavableSingleton<SaveData>.Instance.tamagoData.monsterGotList[SavableSingleton<SaveData>.Instance.tamagoData.nowGotMonster]++;
-        SavableSingleton<SaveData>.Instance.tamagoData.totalGotTamagoCount++;
-        SavableSingleton<SaveData>.Instance.Save();
+        TamagoObject.GetTamago(0);
         WindowControl.Instance.ShowWindowAndCharacter(OpenEndPanel, "助手", "Assistant/01", new string[] { "哎呀呀，真拿您没办法。这次是例外，给您我捡到的蛋吧。这次您将它孵出来养大吧！" });
     }
 

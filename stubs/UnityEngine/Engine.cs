@@ -46,6 +46,18 @@ namespace UnityEngine
 
         public static Vector3 one => new Vector3(1, 1, 1);
 
+        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+        {
+            Vector3 d = new Vector3(target.x - current.x, target.y - current.y, target.z - current.z);
+            float distance = (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+            if (distance <= maxDistanceDelta)
+            {
+                return target;
+            }
+            float f = maxDistanceDelta / distance;
+            return new Vector3(current.x + d.x * f, current.y + d.y * f, current.z + d.z * f);
+        }
+
         public static Vector3 operator +(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -386,7 +398,7 @@ namespace UnityEngine
         private static bool held;
         private static int downFrame = -1;
 
-        public static Vector3 mousePosition { get; private set; }
+        public static Vector3 mousePosition { get; internal set; }
 
         internal static void Press(Vector3 position)
         {
@@ -422,13 +434,19 @@ namespace UnityEngine
         }
     }
 
-    public class Collider2D : Behaviour
+    public abstract class Collider2D : Behaviour
     {
+        public abstract bool OverlapPoint(Vector2 point);
     }
 
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = new Vector2(1, 1);
+
+        public override bool OverlapPoint(Vector2 point)
+        {
+            return Math.Abs(point.x - transform.position.x) <= size.x / 2 && Math.Abs(point.y - transform.position.y) <= size.y / 2;
+        }
     }
 
     public static class Physics2D
@@ -436,9 +454,7 @@ namespace UnityEngine
         /// <summary>The collider of an active object whose box holds the point, the newest first.</summary>
         public static Collider2D OverlapPoint(Vector2 point)
         {
-            return Object.FindObjectsOfType<BoxCollider2D>().LastOrDefault(b => b.enabled
-                && Math.Abs(point.x - b.transform.position.x) <= b.size.x / 2
-                && Math.Abs(point.y - b.transform.position.y) <= b.size.y / 2);
+            return Object.FindObjectsOfType<Collider2D>().LastOrDefault(c => c.enabled && c.OverlapPoint(point));
         }
     }
 }

@@ -96,6 +96,7 @@ namespace UnityEngine
             pendingScene = null;
             Time.now = 0;
             Input.Release();
+            Input.mousePosition = new Vector3();
             PlayerPrefs.Reload();
         }
 

@@ -65,7 +65,6 @@ public class TamagoTests : GameTest
     [Fact]
     public void DecliningHatchesTheConsolationEggAndItsNameIsSaved()
     {
-        Save.tamagoData.gotGold = 30;
         WalkOut();
         Host.Tap("Decline");
         int monster = Save.tamagoData.nowGotMonster;
@@ -81,7 +80,6 @@ public class TamagoTests : GameTest
 
         TapWindows();
         Assert.Contains("普通的蛋", Shown);
-        Assert.Contains("获得金币 + 30 G", Shown);
         Host.Tap("Fuka");
         Host.Run(1.1f);
         Assert.DoesNotContain("NameInputField", Shown);
@@ -97,11 +95,37 @@ public class TamagoTests : GameTest
         Host.Tap("EndClose");
         Assert.Equal("Ikusei", Host.ActiveScene);
         Assert.Equal("**小**", Save.successData.MonsterData.Name);
-        Assert.Equal(30, Save.successData.Money);
         Assert.Contains("\"Name\":\"**小**\"", PlayerPrefs.GetString("SaveData"));
         Assert.Single(Object.FindObjectsOfType<SoundManager>());
         Host.Frame();
         Assert.Contains("MonsterName: \"**小**\"", Shown);
+        NoErrors();
+    }
+
+    [Fact]
+    public void WalkingToAnEggGetsItAndItsGoldOnce()
+    {
+        Load("Tamago");
+        Host.Touch("Egg1");
+        Host.Hold(5);
+        int monster = Save.tamagoData.nowGotMonster;
+        Assert.Equal(1, CSVLoader.Instance.GetMonstereData()[monster].Rarity);
+        Assert.Equal(1, Save.tamagoData.tamagoGotList[1]);
+        Assert.Equal(1, Save.tamagoData.monsterGotList[monster]);
+        Assert.Contains("\"gotGold\":100", PlayerPrefs.GetString("SaveData"));
+        Assert.InRange(Save.tamagoData.walkLimit, 74f, 76f);
+        Assert.DoesNotContain("Egg1", Shown);
+        Assert.Contains("稀有的蛋", Shown);
+        Assert.Contains("获得金币 + 100 G", Shown);
+        Host.Tap("Fuka");
+        Host.Run(1.2f);
+        Host.Tap("EndClose");
+        Assert.Equal(100, Save.successData.Money);
+
+        WalkOut();
+        Host.Tap("Decline");
+        TapWindows();
+        Assert.Contains("获得金币 + 0 G", Shown);
         NoErrors();
     }
 
