@@ -90,6 +90,8 @@ public static partial class Scenes
         ui.TournamentDescriptionText = Text("TournamentDescription", ui.TournamentPanal);
         ui.TournamentMoneyText = Text("TournamentMoney", ui.TournamentPanal);
         ui.JoinButton = Button("Join", ui.TournamentPanal, "报名", tap, "SankaTap");
+        Button("TournamentClose", ui.TournamentPanal, "关闭", ui.TournamentPanal, "SetActive", false)
+            .onClick.AddPersistentListener(ui, "MainButtonSetInteractable", true);
 
         TaisenPanelView lobby = Add<TaisenPanelView>("Lobby", canvas, false);
         lobby.TitleText = Text("LobbyTitle", lobby.gameObject);

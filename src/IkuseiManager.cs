@@ -19,6 +19,8 @@ public class IkuseiManager : MonoBehaviour
         //魔物ボックスは閉じた状態から始まる（静的なフラグは前の育成から残っている）
         MonsterBoxManager.end = false;
         MonsterBoxManager.isMymonsterDisp = false;
+        //魔物ごとの補正は、前に育てた魔物のものを使わない
+        CSVLoader.Instance.MonsterCorData = null;
         var save = SavableSingleton<SaveData>.Instance;
         //前の育成で残した課金アイテムを引き継ぐ
         save.successData.HaveItemIDList.AddRange(save.haveKakinItemList);
@@ -73,7 +75,8 @@ public class IkuseiManager : MonoBehaviour
 
         if (data.IsTournament)
         {
-            TournamentManager.Instance.TournamentEnd();
+            //大会の結果の会話のあと、いつもの一日の始まりへ
+            TournamentManager.Instance.TournamentEnd(DayStart);
             return;
         }
         if (data.IsPVP)
@@ -81,6 +84,15 @@ public class IkuseiManager : MonoBehaviour
             new TaisenManeger().PVPEnd();
             return;
         }
+        DayStart();
+    }
+
+    /// <summary>
+    /// 育成の終わり、週の会話、大会前の会話
+    /// </summary>
+    private void DayStart()
+    {
+        var data = SavableSingleton<SaveData>.Instance.successData;
         //冬が終わるか、S級大会で優勝したら育成終了
         if ((int)data.Season > (int)Season.冬 || data.ClearRank >= (int)TournamentRank.S)
         {

@@ -202,7 +202,7 @@ public class TournamentManager
         SavableSingleton<SaveData>.Instance.Save();
         Mlist.Clear();
     }
-    public void TournamentEnd()
+    public void TournamentEnd(TextController.EndCallback endMethod)
     {
         SavableSingleton<SaveData>.Instance.successData.IsTournament = false;
         SavableSingleton<SaveData>.Instance.successData.IsEventBattle = false;
@@ -232,7 +232,7 @@ public class TournamentManager
             }
         }
 
-        CharaTalkManager.Instance.TounamentTalk(()=> { IkuseiUIManager.Instance.MonsterTapF = true; });
+        CharaTalkManager.Instance.TounamentTalk(()=> { IkuseiUIManager.Instance.MonsterTapF = true; endMethod(); });
         SavableSingleton<SaveData>.Instance.Save();
     }
 }

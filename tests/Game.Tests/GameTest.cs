@@ -35,7 +35,6 @@ public abstract class GameTest
     {
         Save.successData.MonsterData = new Model.MonsterData(row) { Name = name };
         Save.isTraining = true;
-        CSVLoader.Instance.MonsterCorData = null;
         Save.Save();
         return Save.successData.MonsterData;
     }

@@ -205,6 +205,38 @@ public class IkuseiTests : GameTest
     }
 
     [Fact]
+    public void AMonsterHatchedAfterTheEndGainsByItsOwnRow()
+    {
+        Raise(0);
+        Save.heroData.exp = 1;
+        Load("Ikusei");
+        TapWindows();
+        Host.Tap("ButtonTest");
+        Host.Tap("Training0");
+        Host.Tap("TrainingStart");
+        TapWindows();
+        Host.Tap("IkuseiEnd");
+        Host.Run(1.1f);
+
+        Host.Touch("Egg1");
+        Host.Hold(5);
+        Host.Tap("Fuka");
+        Host.Run(1.2f);
+        Host.Tap("EndClose");
+        Host.Frame();
+        MonsterData monster = Save.successData.MonsterData;
+        int hp = monster.Hp;
+        TapWindows();
+        Save.successData.EventCorrection = 1f;
+        Host.Tap("ButtonTest");
+        Host.Tap("Training0");
+        Host.Tap("TrainingStart");
+        MonsterCorTable rows = new MonsterCorTable();
+        rows.Load();
+        Assert.Equal((int)(30 * rows.All[monster.MonsterNumber].Hp) + 5, monster.Hp - hp);
+    }
+
+    [Fact]
     public void GoingOutSpendsADayAndLoadsTheAreaSelect()
     {
         Raise(0);

@@ -41,6 +41,18 @@ public class TournamentTests : GameTest
         Assert.False(Pressable("LobbyClose"));
     }
 
+    [Fact]
+    public void TheTournamentPanelClosesAndFreesTheMenu()
+    {
+        Raise(0);
+        OpenTournament();
+        Assert.False(Pressable("Tournament"));
+        Host.Tap("TournamentClose");
+        Assert.Null(GameObject.Find("TournamentPanel"));
+        Assert.True(Pressable("Tournament"));
+        Assert.True(Pressable("ButtonTest"));
+    }
+
     static string[] RowNames()
     {
         return GameObject.Find("TournamentContent").transform.Cast<Transform>().Where(t => t.gameObject)
@@ -65,6 +77,24 @@ public class TournamentTests : GameTest
         Assert.Contains(levelUp ? "恭喜在G级别大赛中获得优胜！" : "大赛的結果是3名", Shown);
         TapWindows(2);
         Assert.Equal(levelUp, Shown.Contains("养育者等级提升了"));
+    }
+
+    [Fact]
+    public void TheDayStartGoesOnAfterTheTournamentTalk()
+    {
+        Raise(0);
+        Save.heroData.exp = 1;
+        Save.successData.IsTournament = true;
+        Save.successData.Ranking = 3;
+        Save.successData.EventCorrectionRest = 0.5f;
+        Load("Ikusei");
+        Assert.Equal(new[] { "米娜: 大赛的結果是3名……", "米娜: 请不要太消沉，努力下次打得更好！", "米娜: 您好！" }, Play("Ikusei", "您好！"));
+        Assert.True(Save.successData.EventCorrectionRest >= 1f);
+
+        Save.successData.IsTournament = true;
+        Save.successData.Season = (Season)4;
+        Load("Ikusei");
+        Assert.Equal("米娜: 辛苦您了！\n我们输了呢……", Play("Ikusei", "输了")[2]);
     }
 
     [Theory]
