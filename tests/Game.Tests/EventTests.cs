@@ -35,7 +35,7 @@ public class EventTests : GameTest
         Load("Event");
 
         List<string> pages = Play("Event");
-        Assert.Equal(new[] { "外出途中，遇到了一位老人。", "老人: 年轻的养育者阿明啊，\n让我看看你的魔物的实力吧！" }, pages);
+        Assert.Equal(new[] { "外出途中，遇到了一位老人。", "老人: 年轻的阿明啊，\n让我看看你的魔物的实力吧！" }, pages);
         Assert.Equal("Battle", Host.ActiveScene);
         Assert.True(Save.successData.IsEventBattle);
         List<MonsterData> fighters = BattleData.Instance.monsterList;
