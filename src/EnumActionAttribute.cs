@@ -6,10 +6,7 @@ using System;
 [AttributeUsage(AttributeTargets.Method)]
 public class EnumActionAttribute : Attribute
 {
-    public Type enumType;
-
     public EnumActionAttribute(Type enumType)
     {
-        this.enumType = enumType;
     }
 }

@@ -5,8 +5,6 @@ using Model;
 /// </summary>
 public class MonsterCorMaster : MasterBase
 {
-    public int MonsterNumber { get; set; }
-
     public float Hp { get; set; }
 
     public float Atk { get; set; }

@@ -14,11 +14,6 @@ public static class Constant
 {
     public enum SceneName
     {
-        Title,
-        Tamago,
-        Ikusei,
-        NewAreaSelect,
-        Event,
-        Battle
+        Ikusei
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
 using UnityEngine;
 
 namespace Model
@@ -24,8 +23,8 @@ namespace Model
 
         public void Load(string filePath)
         {
-            List<string[]> rows = Parse(Resources.Load<TextAsset>(filePath).text);
-            var properties = rows[0].Select(name => typeof(T).GetProperty(name.Trim())).ToArray();
+            List<string[]> rows = Resources.Load<TextAsset>(filePath).text.Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(line => line.Split(',')).ToList();
+            var properties = rows[0].Select(name => typeof(T).GetProperty(name)).ToArray();
             all = new List<T>();
             foreach (string[] row in rows.Skip(1))
             {
@@ -52,69 +51,7 @@ namespace Model
             {
                 return Enum.Parse(type, cell);
             }
-            if (type == typeof(bool))
-            {
-                return cell == "1" || cell.Equals("true", StringComparison.OrdinalIgnoreCase);
-            }
             return System.Convert.ChangeType(cell.Length == 0 ? "0" : cell, type, CultureInfo.InvariantCulture);
-        }
-
-        //ダブルクォートで囲まれたセル（カンマ、改行、""を含む）にも対応する
-        private static List<string[]> Parse(string text)
-        {
-            var rows = new List<string[]>();
-            var row = new List<string>();
-            var cell = new StringBuilder();
-            bool quoted = false;
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (quoted)
-                {
-                    if (c == '"' && i + 1 < text.Length && text[i + 1] == '"')
-                    {
-                        cell.Append('"');
-                        i++;
-                    }
-                    else if (c == '"')
-                    {
-                        quoted = false;
-                    }
-                    else
-                    {
-                        cell.Append(c);
-                    }
-                }
-                else if (c == '"')
-                {
-                    quoted = true;
-                }
-                else if (c == ',')
-                {
-                    row.Add(cell.ToString());
-                    cell.Clear();
-                }
-                else if (c == '\n')
-                {
-                    row.Add(cell.ToString());
-                    cell.Clear();
-                    if (row.Any(s => s.Length > 0))
-                    {
-                        rows.Add(row.ToArray());
-                    }
-                    row = new List<string>();
-                }
-                else if (c != '\r')
-                {
-                    cell.Append(c);
-                }
-            }
-            row.Add(cell.ToString());
-            if (row.Any(s => s.Length > 0))
-            {
-                rows.Add(row.ToArray());
-            }
-            return rows;
         }
     }
 }

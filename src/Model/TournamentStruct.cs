@@ -7,11 +7,9 @@ namespace Model
     {
         public int tournamentNumber;
         public string tournamentName;
-        public int entryFee;
         public int prize;
         public string description;
         public TournamentRank rank;
-        public string imagePass;
         public int exp;
         public int rankImage;
 
@@ -19,11 +17,9 @@ namespace Model
         {
             this.tournamentNumber = tournamentNumber;
             this.tournamentName = tournamentName;
-            this.entryFee = entryFee;
             this.prize = prize;
             this.description = description;
             this.rank = rank;
-            this.imagePass = imagePass;
             this.exp = exp;
             this.rankImage = rankImage;
         }

@@ -24,11 +24,6 @@ namespace UnityEngine
         {
             return new Vector2(v.x, v.y);
         }
-
-        public static implicit operator Vector3(Vector2 v)
-        {
-            return new Vector3(v.x, v.y, 0);
-        }
     }
 
     public struct Vector3
@@ -203,8 +198,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Text assets are files under the output's Resources folder, game objects are the prefabs the
-    /// host registers, sprites and clips are blank placeholders named by their path.
+    /// Text assets are .csv files under the output's Resources folder, game objects are the prefabs
+    /// the host registers, sprites and clips are blank placeholders named by their path.
     /// </summary>
     public static class Resources
     {
@@ -227,8 +222,8 @@ namespace UnityEngine
             }
             if (type.IsAssignableFrom(typeof(TextAsset)))
             {
-                string file = new[] { ".csv", ".txt", ".json" }.Select(e => Path.Combine(AppContext.BaseDirectory, "Resources", path + e)).FirstOrDefault(File.Exists);
-                if (file != null)
+                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".csv");
+                if (File.Exists(file))
                 {
                     return (T)(Object)new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
                 }
