@@ -7,11 +7,19 @@ using static IkuseiUIManager;
 /// </summary>
 public class IkuseiManager : MonoBehaviour
 {
-    public static IkuseiManager Instance { get; private set; }
+    private static IkuseiManager instance;
+
+    public static IkuseiManager Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
 
     private void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     private void Start()

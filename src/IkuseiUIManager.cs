@@ -9,7 +9,15 @@ using UnityEngine.UI;
 /// </summary>
 public class IkuseiUIManager : MonoBehaviour
 {
-    public static IkuseiUIManager Instance { get; private set; }
+    private static IkuseiUIManager instance;
+
+    public static IkuseiUIManager Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
 
     //パネル
     public GameObject ShopPanal;
@@ -72,7 +80,7 @@ public class IkuseiUIManager : MonoBehaviour
 
     private void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     /// <summary>

@@ -8,7 +8,15 @@ using UnityEngine.UI;
 /// </summary>
 public class ItemManager : MonoBehaviour
 {
-    public static ItemManager Instance { get; private set; }
+    private static ItemManager instance;
+
+    public static ItemManager Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
 
     [SerializeField]
     private Button[] itemButtons;
@@ -23,7 +31,7 @@ public class ItemManager : MonoBehaviour
 
     private void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     public void DispUpdate()

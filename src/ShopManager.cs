@@ -8,7 +8,15 @@ using UnityEngine.UI;
 /// </summary>
 public class ShopManager : MonoBehaviour
 {
-    public static ShopManager Instance { get; private set; }
+    private static ShopManager instance;
+
+    public static ShopManager Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
 
     private const string KakinShop = "付费";
 
@@ -32,7 +40,7 @@ public class ShopManager : MonoBehaviour
 
     private void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     //所持金、商品、選んだ商品の表示を更新する

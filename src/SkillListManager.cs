@@ -8,7 +8,15 @@ using UnityEngine.UI;
 /// </summary>
 public class SkillListManager : MonoBehaviour
 {
-    public static SkillListManager Instance { get; private set; }
+    private static SkillListManager instance;
+
+    public static SkillListManager Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
 
     [SerializeField]
     private GameObject panel;
@@ -21,7 +29,7 @@ public class SkillListManager : MonoBehaviour
 
     private void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     public void SkillListDisp()

@@ -8,7 +8,15 @@ using UnityEngine.UI;
 /// </summary>
 public class WazaListManager : MonoBehaviour
 {
-    public static WazaListManager Instance { get; private set; }
+    private static WazaListManager instance;
+
+    public static WazaListManager Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
 
     [SerializeField]
     private GameObject panel;
@@ -31,7 +39,7 @@ public class WazaListManager : MonoBehaviour
 
     private void Awake()
     {
-        Instance = this;
+        instance = this;
     }
 
     public void WazaListDisp()
