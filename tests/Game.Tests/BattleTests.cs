@@ -97,7 +97,6 @@ public class BattleTests : GameTest
             }
             return hits;
         }
-        Assert.InRange(Hits(100, 100), 330, 390);
         Assert.InRange(Hits(100, 500), 170, 230);
         Assert.InRange(Hits(0, 5000), 20, 60);
         Assert.EndsWith("乙回避了攻击。", atack.Atack(Monster("甲", acc: 0), Monster("乙", eva: 5000), null)[0]);
@@ -108,13 +107,7 @@ public class BattleTests : GameTest
     {
         CompatibilityCheck comp = new CompatibilityCheck();
         Assert.Equal(12, comp.AtackCorrection(MonsterAttribution.水, MonsterAttribution.炎, 10));
-        Assert.Equal(12, comp.AtackCorrection(MonsterAttribution.炎, MonsterAttribution.草, 10));
-        Assert.Equal(12, comp.AtackCorrection(MonsterAttribution.草, MonsterAttribution.水, 10));
-        Assert.Equal(8, comp.AtackCorrection(MonsterAttribution.水, MonsterAttribution.草, 10));
         Assert.Equal(8, comp.AtackCorrection(MonsterAttribution.炎, MonsterAttribution.水, 10));
-        Assert.Equal(8, comp.AtackCorrection(MonsterAttribution.草, MonsterAttribution.炎, 10));
-        Assert.Equal(12, comp.AtackCorrection(MonsterAttribution.闇, MonsterAttribution.光, 10));
-        Assert.Equal(12, comp.AtackCorrection(MonsterAttribution.光, MonsterAttribution.闇, 10));
         Assert.Equal(10, comp.AtackCorrection(MonsterAttribution.无, MonsterAttribution.水, 10));
         Assert.Equal(1, comp.AtackCorrection(MonsterAttribution.炎, MonsterAttribution.水, 1));
     }

@@ -84,11 +84,6 @@ public class IkuseiTests : GameTest
         Assert.Equal(1, Save.successData.DayOfTheWeek);
         TapWindows();
         Assert.True(Pressable("Rest"));
-
-        Host.Tap("Rest");
-        Host.Tap("No");
-        Assert.Equal(1, Save.successData.DayOfTheWeek);
-        Assert.True(Pressable("Rest"));
     }
 
     [Fact]
@@ -237,14 +232,17 @@ public class IkuseiTests : GameTest
     }
 
     [Fact]
-    public void GoingOutSpendsADayAndLoadsTheAreaSelect()
+    public void DecliningKeepsTheDayAndGoingOutLoadsTheAreaSelect()
     {
         Raise(0);
         Save.heroData.exp = 1;
         Load("Ikusei");
         TapWindows();
+        Host.Tap("Rest");
+        Host.Tap("No");
         Host.Tap("GoOut");
         Host.Tap("No");
+        Assert.Equal(0, Save.successData.DayOfTheWeek);
         Assert.True(Pressable("GoOut"));
         Host.Tap("GoOut");
         Host.Tap("Yes");
