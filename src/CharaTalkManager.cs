@@ -14,7 +14,7 @@ public class CharaTalkManager
     /// Order matters: index 0 and 1 carry gameplay effects in AssistantTalk, the second-to-last
     /// entry is never picked at random, and the last entry is the tournament-day greeting.
     /// </summary>
-    public string[] talkList = {
+    public string[] talkList => new string[] {
         "本周的天气一直都会很好。\n很适合午睡",
         "本周" + SavableSingleton<SaveData>.Instance.successData.MonsterData.Name+"的情况也很好。\n训练也会很有进度。",
         "本周和平时一样和平。",

@@ -157,6 +157,15 @@ public class IkuseiTests : GameTest
         TapWindows();
         Host.Run(1.1f);
         Assert.Equal("Tamago", Host.ActiveScene);
+
+        // The next monster's weekly line names that monster.
+        Raise(0, "小水");
+        Load("Ikusei");
+        TapWindows();
+        SeedFor(1, 5);
+        CharaTalkManager.Instance.AssistantTalk(null);
+        Host.Tap("Window");
+        Assert.Contains("本周小水的情况也很好。", Shown);
     }
 
     [Fact]
