@@ -7,12 +7,12 @@ using Random = UnityEngine.Random;
 public class TrainingLevelManager
 {
     /// <summary>
-    /// Level is count/10 + 1, so 0..9 gives 1, 25 gives 3, and 1000 gives 101; only counts above
-    /// 1000 are capped at 100.
+    /// Level is count/10 + 1, so 0..9 gives 1, 25 gives 3, and 990 gives 100; counts of 1000 and
+    /// above are capped at 100.
     /// </summary>
     public int GetTrainingLevel(int trainingType)
     {
-        if (SavableSingleton<SaveData>.Instance.trainingCnt[trainingType] > 1000)
+        if (SavableSingleton<SaveData>.Instance.trainingCnt[trainingType] >= 1000)
         {
             return 100;
         }
