@@ -321,10 +321,10 @@ public class ButtonTapManager : MonoBehaviour
     {
         SoundManager.Instance.PlaySystemSE((int)SystemSECategory.Delete);
         // With a reward ad available, the reset only happens when the video-success callback runs;
-        // the failure callback does nothing. Without one, the reset runs right away.
+        // the failure callback only starts the Box BGM again. Without one, the reset runs right away.
         if (GameAdManager.Instance.getRewardOK())
         {
-            GameAdManager.Instance.ShowVideo(ShowAD, ()=> { });
+            GameAdManager.Instance.ShowVideo(ShowAD, ()=> { SoundManager.Instance.PlayBGM((int)BGMCategory.Box); });
         }
         else ShowAD();
     }
