@@ -22,7 +22,7 @@ public class SensitiveWords : MonoBehaviour
         if (nameinfo != null)
         {
             // The list is applied to the label only if it has already loaded; on the offline path
-            // it is still null here because the coroutine has only just started.
+            // it is still null here, and LoadWWW applies it once the file has loaded.
             changeName(nameinfo.text);
         }
     }
@@ -62,11 +62,16 @@ public class SensitiveWords : MonoBehaviour
         yield return www;
 
         Debug.Log(www);
-        if (!www.Equals(string.Empty)&& !www.Equals(null))
+        if (string.IsNullOrEmpty(www.error))
         {
             SentiWords = www.text.Split('、');
             Debug.Log(SentiWords);
+            if (nameinfo != null)
+            {
+                changeName(nameinfo.text);
+            }
         }
+        www.Dispose();
     }
 
     /// <summary>

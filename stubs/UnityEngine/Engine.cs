@@ -321,16 +321,26 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Reads a file:// address (or a plain path) at once; yielding it resumes the next frame.</summary>
-    public class WWW
+    /// <summary>
+    /// Reads a file:// address (or a plain path) at once; yielding it resumes the next frame. A
+    /// missing file leaves the text empty and sets error; nothing is held, so Dispose has nothing to free.
+    /// </summary>
+    public class WWW : IDisposable
     {
         public WWW(string url)
         {
             string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
             text = File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+            error = File.Exists(path) ? null : "file not found: " + path;
         }
 
         public string text { get; }
+
+        public string error { get; }
+
+        public void Dispose()
+        {
+        }
     }
 
     /// <summary>Plays nothing: a blank clip ends at once, a looping one stays playing until stopped.</summary>
