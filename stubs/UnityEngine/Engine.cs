@@ -330,8 +330,9 @@ namespace UnityEngine
         public WWW(string url)
         {
             string path = url.StartsWith("file://") ? url.Substring("file://".Length) : url;
-            text = File.Exists(path) ? File.ReadAllText(path) : string.Empty;
-            error = File.Exists(path) ? null : "file not found: " + path;
+            bool found = File.Exists(path);
+            text = found ? File.ReadAllText(path) : string.Empty;
+            error = found ? null : "file not found: " + path;
         }
 
         public string text { get; }
