@@ -14,15 +14,25 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
+    /// <summary>The run's own folder under the system's temp folder, removed when the run ends.</summary>
+    static readonly string runDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid());
+
     static GameTest()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid()));
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(runDir, "savedata"));
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+        {
+            if (Directory.Exists(runDir))
+            {
+                Directory.Delete(runDir, true);
+            }
+        };
         Scenes.Register();
     }
 
     protected GameTest()
     {
-        Environment.SetEnvironmentVariable("GAME_SERVER_DIR", Path.Combine(Path.GetTempPath(), "game-server-" + Guid.NewGuid()));
+        Environment.SetEnvironmentVariable("GAME_SERVER_DIR", Path.Combine(runDir, "server-" + Guid.NewGuid()));
         Host.Reset();
         SavableSingleton<SaveData>.Instance.Reset();
         UnityEngine.Random.InitState(1);
