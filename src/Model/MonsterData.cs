@@ -34,11 +34,6 @@ namespace Model
         private List<SkillMaster> passivSkillList = new List<SkillMaster>();
         private bool isMyMonster;
 
-        /// <summary>
-        /// Holds int.Parse once the enemy constructor assigns it while converting the move list.
-        /// </summary>
-        private static Converter<string, int> mo;
-
         public MonsterData()
         {
 
@@ -69,11 +64,11 @@ namespace Model
             attribution = enamy.Attribution;
             // WazaList is '+'-separated move indexes, e.g. "3+7" gives moves 3 and 7. A
             // non-numeric piece makes int.Parse throw, and an empty string also throws.
-            int[] tmp= Array.ConvertAll(enamy.WazaList.Split('+'), mo = int.Parse);
+            int[] wazaIndexes = Array.ConvertAll(enamy.WazaList.Split('+'), int.Parse);
             // Each parsed number is used directly as an index into the move master list, so it
             // must be below that list's count or the lookup throws.
             List<WazaMaster> mstWaza = CSVLoader.Instance.GetWazaMasters();
-            foreach(int waza in tmp)
+            foreach(int waza in wazaIndexes)
             {
                 wazaList.Add(new WazaData(mstWaza[waza]));
             }
@@ -136,8 +131,7 @@ namespace Model
         /// </summary>
         public string StatusDispHP()
         {
-            string str = "HP:" + this.TmpHp;
-            return str;
+            return "HP:" + this.TmpHp;
         }
 
         /// <summary>
@@ -145,8 +139,7 @@ namespace Model
         /// </summary>
         public string StatusDispOther()
         {
-            string str = "ATK:" + this.Atk + " DEF:" + this.Def + "\n" + "SPD:" + this.Speed + " WIS:" + this.Wis + "\n" + "ACC:" + this.Acc + " EVA:" + this.Eva;
-            return str;
+            return "ATK:" + this.Atk + " DEF:" + this.Def + "\n" + "SPD:" + this.Speed + " WIS:" + this.Wis + "\n" + "ACC:" + this.Acc + " EVA:" + this.Eva;
         }
 
         public int MonsterNumber
