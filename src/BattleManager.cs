@@ -78,7 +78,7 @@ public class BattleManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        SoundManager.Instance.PlayBGM(5);//バトルBGM
+        SoundManager.Instance.PlayBGM((int)BGMCategory.Battle);//バトルBGM
 
         lc = FindObjectOfType<LoadCanvas>();
         fade = FindObjectOfType<Fade>();//カメラのイベントが発生しないようにここで取得しておく
@@ -368,7 +368,7 @@ public class BattleManager : MonoBehaviour
         {
             //敗北の場合
 
-            SoundManager.Instance.PlaySystemSE(2);
+            SoundManager.Instance.PlaySystemSE((int)SystemSECategory.Lose);
 
             dispText = "在战斗中败北了。";
 

@@ -622,8 +622,8 @@ public class ButtonTapManager : MonoBehaviour
             WindowControl.Instance.ShowWindow(null, new string[] { "养育中的魔物不能对战。" });
             return;
         }
-        // Seasons are compared by their underlying int value, and battles are refused above 3.
-        if ((int)SavableSingleton<SaveData>.Instance.successData.Season > 3)
+        // Seasons are compared by their underlying int value, and battles are refused past 冬.
+        if ((int)SavableSingleton<SaveData>.Instance.successData.Season > (int)Season.冬)
         {
             WindowControl.Instance.ShowWindow(null, new string[] { "现在不能对战。" });
             return;

@@ -288,12 +288,12 @@ public class TaisenManeger
         // With at least one ticket, entry goes straight ahead; otherwise the purchase panel opens.
         if (SavableSingleton<SaveData>.Instance.pvpTicket > 0)
         {
-            SoundManager.Instance.PlaySystemSE(11);
+            SoundManager.Instance.PlaySystemSE((int)SystemSECategory.Join);
             Join();
         }
         else
         {
-            SoundManager.Instance.PlaySystemSE(0);
+            SoundManager.Instance.PlaySystemSE((int)SystemSECategory.Tap);
 
             IkuseiUIManager.Instance.TaisenPanelView.BuyPanel.SetActive(true);
             ButtonInterctableCheck();
