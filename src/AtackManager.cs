@@ -168,11 +168,9 @@ public class AtackManager
     /// </summary>
     private int DamageCal(int pow, int dif)
     {
-        int damage = 0;
-
         // Damage is pow² / ((pow + def) * 0.3). For example, pow 100 and def 50 give 10000 / 45 =
         // 222, and the minimum is 1.
-        damage = (int)(pow * pow / ((pow + dif) * CORRECTION));
+        int damage = (int)(pow * pow / ((pow + dif) * CORRECTION));
 
         if (damage <= 0)
         {
@@ -191,7 +189,7 @@ public class AtackManager
 
         // Each point of evasion above accuracy removes 0.001 of hit chance. Eva 200 against acc
         // 100 turns 0.9 into 0.8.
-        float result = (float)(eva - acc) * 0.001f;
+        float result = (eva - acc) * 0.001f;
 
         float randNum = Random.Range(0.0f, 1.0f);
 
@@ -243,9 +241,7 @@ public class AtackManager
     {
         // The int Range upper bound is exclusive, so this gives 0 to Count inclusive, and Count
         // means a normal attack.
-        int rand = Random.Range(0, waza.Count + 1);
-
-        return rand;
+        return Random.Range(0, waza.Count + 1);
     }
     #endregion
 }

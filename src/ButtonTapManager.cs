@@ -114,7 +114,7 @@ public class ButtonTapManager : MonoBehaviour
 		SoundManager.Instance.PlaySystemSE((int)SystemSECategory.Tap);
         IkuseiUIManager.Instance.TrainingPanelView.gameObject.SetActive(false);
         // The returned strings are not used here; the training manager handles its own output.
-        string[] str = trainingManager.Training(IkuseiDataManager.Instance.TrainingSelectNo);
+        trainingManager.Training(IkuseiDataManager.Instance.TrainingSelectNo);
     }
 
     public void TrainingClose()
@@ -631,10 +631,10 @@ public class ButtonTapManager : MonoBehaviour
         IkuseiDataManager.Instance.MyServerData = new ServerData().GetMyData();
         
         StartCoroutine(BackendMaster.s_BackEndMaster.GetTaisenDataCoroutine(
-            delegate(int num) {
+            delegate(int result) {
                 // A result of 2 goes straight to the battle display. Any other result fetches all
                 // battle data first, then shows the display.
-                if (num == 2)
+                if (result == 2)
                 {
                     // A new TaisenManeger is made here instead of using the taisenManeger field
                     // that TaisenStart and BuyTicket use.
@@ -642,7 +642,7 @@ public class ButtonTapManager : MonoBehaviour
                 }
                 else
                 {
-                    StartCoroutine(BackendMaster.s_BackEndMaster.GetAllTaisenDataCoroutine(delegate(int num2) { new TaisenManeger().TaisenStatusDispInit(); }));
+                    StartCoroutine(BackendMaster.s_BackEndMaster.GetAllTaisenDataCoroutine(delegate(int allResult) { new TaisenManeger().TaisenStatusDispInit(); }));
                 }
         }));
     }

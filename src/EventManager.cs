@@ -202,10 +202,9 @@ public class EventManager : MonoBehaviour
 
     private void ShowWindow()
     {
-        var value = 0;
         // OtherData is applied every time the row is shown, so a row re-shown would grant its
         // effects again.
-        value = GetOther(eventMasters[textIndex].OtherData);
+        var value = GetOther(eventMasters[textIndex].OtherData);
         string text = eventMasters[textIndex].Text;
         if (text.IndexOf("{value}") >= 0)
         {
@@ -320,8 +319,7 @@ public class EventManager : MonoBehaviour
     // 養育レベルアップ
     void TrainingLevelUp(int trainingType, int upValue)
     {
-        var tainingLevelManager = new TrainingLevelManager();
-        tainingLevelManager.TrainingLevelUp(trainingType, upValue);
+        new TrainingLevelManager().TrainingLevelUp(trainingType, upValue);
     }
 
     //技を獲得

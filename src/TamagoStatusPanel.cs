@@ -18,13 +18,13 @@ public class TamagoStatusPanel : MonoBehaviour
         Hero.s_hero.touchPoint.OpenSomeThingPanel();
         limitText.text = "可散步的歩数 " + (int)SavableSingleton<SaveData>.Instance.tamagoData.walkLimit + "歩";
         SavableSingleton<SaveData>.Instance.heroData.CalcHeroLevel();
-        int num = 0;
+        int tamagoNumber = 0;
         // Child order sets the egg number, so buttons must be ordered by egg and each must carry
         // TamagoStatus.
         foreach (Transform tamagoButton in tamagoParent)
         {
-            tamagoButton.GetComponent<TamagoStatus>().StatusInit(num);
-            num++;
+            tamagoButton.GetComponent<TamagoStatus>().StatusInit(tamagoNumber);
+            tamagoNumber++;
         }
         gameObject.SetActive(true);
     }

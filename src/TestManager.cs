@@ -12,7 +12,7 @@ public class TestManager : MonoBehaviour
         StartCoroutine(BackendMaster.s_BackEndMaster.NewMyDataCoroutine(data, PressNewCallBack));
     }
 
-    void PressNewCallBack(int num)
+    void PressNewCallBack(int result)
     {
 
     }
@@ -23,7 +23,7 @@ public class TestManager : MonoBehaviour
         StartCoroutine(BackendMaster.s_BackEndMaster.PostMyDataCoroutine(data, PressPushCallBack));
     }
 
-    void PressPushCallBack(int num)
+    void PressPushCallBack(int result)
     {
 
     }

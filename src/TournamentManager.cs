@@ -165,22 +165,21 @@ public class TournamentManager
         // Must be set before SelectEnamy, which filters enemies by SelectTournament.
         SavableSingleton<SaveData>.Instance.successData.SelectTournament = tournamentNo;
         SelectEnamy();
-        TaisenManeger t = new TaisenManeger();
-        t.TournamentDispInit();
+        new TaisenManeger().TournamentDispInit();
     }
     public void SelectEnamy()
     {
         Model.BattleData.Instance.monsterList = new List<MonsterData>();
-        List<EnamyMaster> a = CSVLoader.Instance.GetEnamyMasters();
+        List<EnamyMaster> enamyMasters = CSVLoader.Instance.GetEnamyMasters();
         Model.BattleData.Instance.monsterList.Add(SavableSingleton<SaveData>.Instance.successData.MonsterData.Clone());
         List<MonsterData> Mlist = new List<MonsterData>();
         SavableSingleton<SaveData>.Instance.successData.EnamyList.Clear();
 
-        foreach (EnamyMaster b in a)
+        foreach (EnamyMaster enamyMaster in enamyMasters)
         {
-            if (b.TournamentNumber == SavableSingleton<SaveData>.Instance.successData.SelectTournament)
+            if (enamyMaster.TournamentNumber == SavableSingleton<SaveData>.Instance.successData.SelectTournament)
             {
-                Mlist.Add(new MonsterData(b));
+                Mlist.Add(new MonsterData(enamyMaster));
             }
         }
         for (int i = 0; i < 3; i++)
